@@ -73,6 +73,8 @@ namespace AdjacencyAnalysisModule
 
                 form.AddFunction(new AnalysisFunction("Martinez-Silva for P-invariants", "Run Martinez-Silva for P-invariants", MartinezSilvaP));
                 form.AddFunction(new AnalysisFunction("Martinez-Silva for T-invariants", "Run Martinez-Silva for T-invariants", MartinezSilvaT));
+                form.AddFunction(new AnalysisFunction("Cayir-Ucer for P-invariant basis", "Run Cayir-Ucer for P-invariant basis", CayirUcerPInvariantMethod));
+                form.AddFunction(new AnalysisFunction("Cayir-Ucer for T-invariant basis", "Run Cayir-Ucer for T-invariant basis", CayirUcerTInvariantMethod));
             }
             else //betöltéskor:
             {
@@ -498,8 +500,6 @@ namespace AdjacencyAnalysisModule
                 infoForm.SetTitle("T-Invariants", "List of T-Invariants calculated by Martinez-Silva algorithm");
                 infoForm.WriteLine(string.Format("Calculation finished in {0}. (places={1}, transitions={2})", AnalysisComponentHelper.EndRuntimeTimer(), placeIDdict.Keys.Count, transitionIDdict.Keys.Count));
                 infoForm.WriteLine();
-                // Each invariant is written twice to infoForm: once here by name, and again in the
-                // loop below.
                 foreach (HashSet<int> set in invariants)
                 {
                     List<int> setList = set.ToList<int>();
@@ -528,7 +528,6 @@ namespace AdjacencyAnalysisModule
                         invariantString += transitionIDdict[setList[i]].Name + (i < setList.Count - 1 ? ", " : "");
                     }
                     invariantString += "}";
-                    infoForm.WriteLine(invariantString);
                     sif.AddInvariant(nodeList, invariantString);
                 }
                 
@@ -564,7 +563,7 @@ namespace AdjacencyAnalysisModule
                 return false;
             }
 
-            infoForm.SetTitle("P-Invariant basis", "P-Invariant basis (S. Cayir and M. Ucer's method)");
+            infoForm.SetTitle("T-Invariant basis", "T-Invariant basis (S. Cayir and M. Ucer's method)");
             infoForm.WriteLine("Az A mátrix (szomszédossági mátrix) kezdő állapota:");
             infoForm.WriteLine(am.WriteMatrix());
             infoForm.WriteLine();
@@ -574,7 +573,7 @@ namespace AdjacencyAnalysisModule
             infoForm.WriteLine("Az ID mátrix végső állapota:");
             string idmat = I.WriteMatrix();
             infoForm.WriteLine(idmat);
-            infoForm.WriteLine("Ebből az utolsó n-R sor jelenti a P-invariánsok bázisát, ahol R a mátrix rangja.");
+            infoForm.WriteLine("Ebből az utolsó n-R sor jelenti a T-invariánsok bázisát, ahol R a mátrix rangja.");
             infoForm.WriteLine("A mátrix rangja: " + R.ToString());
             infoForm.WriteLine();
             infoForm.WriteLine("Az ID mátrix invariánsokat megadó része:");

@@ -1,6 +1,5 @@
 using System;
 using PetriNetBase;
-using PetriDotNet.Graph;
 using System.Windows.Forms;
 
 namespace AdjacencyAnalysisModule

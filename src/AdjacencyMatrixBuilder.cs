@@ -62,6 +62,38 @@ namespace AdjacencyAnalysisModule
             return adjM;
         }
 
+        /// <summary>
+        /// For every arc of pn and its subnets, adds -weight at (place, transition) for an arc from
+        /// a place and +weight for an arc from a transition. A node with a parent reference counts
+        /// as the node it stands for.
+        /// </summary>
+        private void AddItemsToAdjacencyMatrix(PetriNet pn)
+        {
+            foreach (Element e in pn.Elements)
+            {
+                if (e is Arc)
+                {
+                    Arc arc = e as Arc;
+                    Node source = arc.Source, target = arc.Target;
+                    while (source.HasParentReference()) source = source.ParentReference;
+                    while (target.HasParentReference()) target = target.ParentReference;
+                    if (source is Place)
+                    {
+                        adjM.AddItem(dict[source], dict[target], (short)-arc.Weight);
+                    }
+                    else
+                    {
+                        adjM.AddItem(dict[target], dict[source], (short)arc.Weight);
+                    }
+                }
+            }
+
+            foreach (PetriNet pnet in pn.Subnets)
+            {
+                AddItemsToAdjacencyMatrix(pnet);
+            }
+        }
+
         public Dictionary<int, Transition> TransitionIDDictionary
         {
             get { return transitionIDdict; }

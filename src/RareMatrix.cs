@@ -50,6 +50,16 @@ namespace AdjacencyAnalysisModule
             
         }
 
+        /// <summary>
+        /// Adds value to the stored entry through the calculator, so two arcs on one pair sum up.
+        /// </summary>
+        public void AddItem(int columnID, int rowID, ValueType value)
+        {
+            ValueType stored;
+            if (SafeGetItem(columnID, rowID, out stored)) value = calculator.Add(stored, value);
+            OverwriteItem(columnID, rowID, value);
+        }
+
         public ValueType GetItem(int columnID, int rowID)
         {
             ValueType v;
@@ -145,6 +155,54 @@ namespace AdjacencyAnalysisModule
             }
             NROW++;
             return Rows - 1;
+        }
+
+        public void MultiplyRow(int rowID, ValueType value)
+        {
+            ValueType[] row = GetRow(rowID);
+            for (int i = 0; i < Columns; i++) row[i] = calculator.Multiple(row[i], value);
+            ChangeRow(rowID, row);
+        }
+
+        /// <summary>
+        /// Adds factor times row sourceRowID to row targetRowID.
+        /// </summary>
+        void AddRowMultiple(int sourceRowID, int targetRowID, ValueType factor)
+        {
+            ValueType[] source = GetRow(sourceRowID);
+            ValueType[] target = GetRow(targetRowID);
+            for (int i = 0; i < Columns; i++) target[i] = calculator.Add(target[i], calculator.Multiple(factor, source[i]));
+            ChangeRow(targetRowID, target);
+        }
+
+        /// <summary>
+        /// Gaussian elimination to row echelon form; every row switch and row addition is done on
+        /// also too. Returns the rank R, and rows R.. are then zero; returns -1 when the messenger
+        /// (which may be null) stops the run.
+        /// </summary>
+        public int MakeUpperTriangularForm(RareMatrix<ValueType, ValueCalculator> also, AnalysisTaskMessenger messenger)
+        {
+            int rank = 0;
+            for (int col = 0; col < Columns && rank < Rows; col++)
+            {
+                if (messenger != null && !messenger.Check((int)(col * 100.0 / Columns))) return -1;
+                if (calculator.IsZero(GetItem(col, rank)))
+                {
+                    if (AllElementsZeroBelow(col, rank)) continue;
+                    int found = FindNonZeroItemInColumnBelow(col, rank);
+                    SwitchRows(rank, found);
+                    also.SwitchRows(rank, found);
+                }
+                ValueType reciprocal = calculator.Reciprocal(GetItem(col, rank));
+                for (int j = FindNonZeroItemInColumnBelow(col, rank); j >= 0; j = FindNonZeroItemInColumnBelow(col, j))
+                {
+                    ValueType factor = calculator.Negate(calculator.Multiple(GetItem(col, j), reciprocal));
+                    AddRowMultiple(rank, j, factor);
+                    also.AddRowMultiple(rank, j, factor);
+                }
+                rank++;
+            }
+            return rank;
         }
 
         public RareMatrix<double, DoubleCalculator> CloneDouble(bool transposed)
@@ -247,9 +305,8 @@ namespace AdjacencyAnalysisModule
         bool AllElementsZeroBelow(int columnID, int rowID)
         {
 
-            // Values are tested through ToInt32, so a double such as 0.4 rounds to 0 and counts as
-            // zero.
-            for (int j = rowID + 1; j < Rows; j++) if (GetItem(columnID, j).ToInt32(null) != 0) return false;
+            // Values are tested by the calculator, so a double such as 0.4 is not zero.
+            for (int j = rowID + 1; j < Rows; j++) if (!calculator.IsZero(GetItem(columnID, j))) return false;
             return true;
         }
         /// <summary>
@@ -259,7 +316,7 @@ namespace AdjacencyAnalysisModule
         int FindNonZeroItemInColumnBelow(int columnID, int rowID)
         {
             // Returns the first matching row below rowID, scanning downwards.
-            for (int j = rowID + 1; j < Rows; j++) if (GetItem(columnID, j).ToInt32(null) != 0) return j;
+            for (int j = rowID + 1; j < Rows; j++) if (!calculator.IsZero(GetItem(columnID, j))) return j;
             return -1;
         }
         /// <summary>
