@@ -60,6 +60,7 @@ namespace AdjacencyAnalysisModule
             this.Controls.Add(this.lblDescription);
             this.Name = "InfoForm";
             this.Text = "InfoForm";
+            this.Load += new System.EventHandler(this.InfoForm_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
 

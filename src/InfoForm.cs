@@ -1,13 +1,18 @@
+using System;
+using System.Text;
 using System.Windows.Forms;
 
 namespace AdjacencyAnalysisModule
 {
     /// <summary>
-    /// The result window of one analysis run. The analyses fill it on their worker thread before it
-    /// is shown, and it shows everything written to it.
+    /// The result window of one analysis run. The analyses write to it on their worker thread
+    /// before it is shown, so the text is collected here and put into the text box when the window
+    /// loads.
     /// </summary>
     public partial class InfoForm : Form
     {
+        private StringBuilder text = new StringBuilder();
+
         public InfoForm()
         {
             InitializeComponent();
@@ -21,17 +26,22 @@ namespace AdjacencyAnalysisModule
 
         public void Write(string text)
         {
-            tbInfo.AppendText(text);
+            this.text.Append(text);
         }
 
         public void WriteLine(string text)
         {
-            Write(text + System.Environment.NewLine);
+            this.text.AppendLine(text);
         }
 
         public void WriteLine()
         {
-            WriteLine("");
+            text.AppendLine();
+        }
+
+        private void InfoForm_Load(object sender, EventArgs e)
+        {
+            tbInfo.Text = text.ToString();
         }
     }
 }

@@ -65,6 +65,7 @@ namespace AdjacencyAnalysisModule
                 // Closing the window removes the red highlight from the net.
                 foreach (Element pl in currentInv) pl.ClearCustomVisualPack();
             }
+            if (NetOwner != null) NetOwner.ForceRedraw();
         }
     }
 }

@@ -47,7 +47,10 @@ namespace AdjacencyAnalysisModule
 
         static string[] Lines(InfoForm infoForm)
         {
-            return infoForm.Controls.OfType<TextBox>().Single().Lines;
+            infoForm.Show();
+            string[] lines = infoForm.Controls.OfType<TextBox>().Single().Lines;
+            infoForm.Close();
+            return lines;
         }
 
         /// <summary>
@@ -144,6 +147,22 @@ namespace AdjacencyAnalysisModule
             string[] lines = Listing((analysis, infoForm, owner) => analysis.MartinezSilvaT(infoForm, null, owner));
 
             Assert.Equal(new[] { "{t1, t2}" }, lines.Where(line => line.StartsWith("{")));
+        }
+
+        [Fact]
+        public void PickingAnInvariantFillsItsNodesRedUntilTheWindowCloses()
+        {
+            PetriNet net = CycleNet();
+            Node[] nodes = { (Node)net.Elements[0], (Node)net.Elements[1] };
+            ShowInvariants sif = new ShowInvariants { PetriNet = net, NetOwner = new PetriTool.FormChild(net) };
+            sif.AddInvariant(nodes.ToList(), "{1 × p1, 2 × p2}");
+            sif.Show();
+
+            sif.Controls.OfType<ComboBox>().Single().SelectedIndex = 0;
+
+            Assert.All(nodes, node => Assert.Equal(System.Drawing.Color.Red, node.CustomVisualPack.FillColor));
+            sif.Close();
+            Assert.All(nodes, node => Assert.Null(node.CustomVisualPack));
         }
 
         [Fact]
