@@ -129,7 +129,8 @@ namespace AdjacencyAnalysisModule
                         tw.WriteLine();
                     }
 
-                    // Opens the saved file with the shell's default program for .txt.
+                    // Closed first so the shell's default program for .txt opens the whole file.
+                    tw.Close();
                     System.Diagnostics.Process.Start(dialog.FileName);
                     return true;
                 }
@@ -377,9 +378,10 @@ namespace AdjacencyAnalysisModule
                                 {
                                     inarresult[l] = (short)(c1 * inarraqi[l] + c2 * inarraqj[l]);
                                 }
-                                // A combination whose place set is already present is dropped, and
-                                // so is its weight row, keeping the three structures aligned.
-                                if (!invariants.Contains(invariant, new AnalysisComponentHelper.HashSetEqualityComparer()))
+                                // A combination whose place set is already present in a row that
+                                // stays (zero in column n) is dropped, and so is its weight row,
+                                // keeping the three structures aligned.
+                                if (!invariants.Where((inv, r) => amInvariants.GetItem(r, n) == 0).Contains(invariant, new AnalysisComponentHelper.HashSetEqualityComparer()))
                                 {
                                     amInvariants.AddRow(aresult);
                                     arMatOfWeightedInvariants.AddRow(inarresult);

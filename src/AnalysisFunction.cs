@@ -102,7 +102,7 @@ namespace AdjacencyAnalysisModule
 			bgw.WorkerSupportsCancellation = true;
 			
             // Created on the UI thread before the worker starts. The worker receives it, and it is
-            // shown on completion unless the run was cancelled.
+            // shown on completion unless the run was cancelled or failed, or Close all closed it.
             lastInfoForm = AnalysisMaster.AnalysisForm.CreateInfoForm();
 			bgw.RunWorkerAsync(lastInfoForm);
 
@@ -120,7 +120,11 @@ namespace AdjacencyAnalysisModule
 		{
 			TaskStopped();
 
-            if (lastInfoForm != null && !e.Cancelled)
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message + " @ AdjacencyAnalysisModule");
+            }
+            else if (lastInfoForm != null && !lastInfoForm.IsDisposed && !e.Cancelled)
             {
                 lastInfoForm.Show();
             }

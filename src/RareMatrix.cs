@@ -40,7 +40,7 @@ namespace AdjacencyAnalysisModule
 
         public void OverwriteItem(int columnID, int rowID, ValueType value)
         {
-            if (columnID > NCOL || rowID > NROW) throw new ArgumentOutOfRangeException();
+            if (columnID >= NCOL || rowID >= NROW) throw new ArgumentOutOfRangeException();
             SortedList<int, ValueType> row = rows[rowID];
             // The row list is created on its first write. Zero values are stored as given here,
             // unlike AddRow and ChangeRow.

@@ -57,13 +57,13 @@ namespace AdjacencyAnalysisModule
         /// Runs a Martinez-Silva listing with an owner window that has a handle, as the analysis
         /// window has when the task runs, and gives the result window's lines.
         /// </summary>
-        static string[] Listing(Func<AdjacencyAnalysis, InfoForm, Form, bool> run)
+        static string[] Listing(PetriNet net, Func<AdjacencyAnalysis, InfoForm, Form, bool> run)
         {
             using (Form owner = new Form())
             {
                 IntPtr handle = owner.Handle;
                 InfoForm infoForm = new InfoForm();
-                Assert.True(run(Analysis(CycleNet()), infoForm, owner));
+                Assert.True(run(Analysis(net), infoForm, owner));
                 return Lines(infoForm);
             }
         }
@@ -134,17 +134,73 @@ namespace AdjacencyAnalysisModule
         }
 
         [Fact]
+        public void ATaskThatThrowsShowsAMessageBoxAndNoResultWindow()
+        {
+            AnalysisForm form = new AnalysisForm();
+            form.AddFunction(new AnalysisFunction("Fails", "Run Fails", (infoForm, messenger) => { infoForm.WriteLine("partial"); throw new InvalidOperationException("broken"); }));
+            DataGridView grid = (DataGridView)form.Controls.Find("dgvTask", true)[0];
+            bool started = false, boxShown = false, resultShown = true;
+            DateTime giveUp = DateTime.Now.AddSeconds(20);
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                if (!started)
+                {
+                    started = true;
+                    form.Controls.Find("flpTasks", true)[0].Controls.OfType<Button>().Single(button => button.Text == "Run Fails").PerformClick();
+                    return;
+                }
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(open => open.Modal && open != form);
+                if (box != null)
+                {
+                    boxShown = true;
+                    box.Close();
+                    return;
+                }
+                if (grid.Rows.Count > 0 && DateTime.Now < giveUp) return;
+                resultShown = Application.OpenForms.OfType<InfoForm>().Any();
+                timer.Stop();
+                form.Close();
+            };
+            timer.Start();
+
+            form.ShowDialog();
+
+            timer.Dispose();
+            Assert.True(boxShown);
+            Assert.False(resultShown);
+        }
+
+        [Fact]
         public void MartinezSilvaPListsWeightedPlaceInvariants()
         {
-            string[] lines = Listing((analysis, infoForm, owner) => analysis.MartinezSilvaP(infoForm, null, owner));
+            string[] lines = Listing(CycleNet(), (analysis, infoForm, owner) => analysis.MartinezSilvaP(infoForm, null, owner));
 
             Assert.Equal(new[] { "{1 × p1, 2 × p2}" }, lines.Where(line => line.StartsWith("{")));
+
+            // In t3's column, p1 + p2 and p3 + p4 combine to the place set of a row that t3's step
+            // deletes; the combination is still kept.
+            PetriNet net = new PetriNet("kept");
+            Place p1 = Add(net, new Place(), "p1"), p2 = Add(net, new Place(), "p2"), p3 = Add(net, new Place(), "p3"), p4 = Add(net, new Place(), "p4");
+            Transition t1 = Add(net, new Transition(), "t1"), t2 = Add(net, new Transition(), "t2"), t3 = Add(net, new Transition(), "t3");
+            Arc(net, p2, t1);
+            Arc(net, p3, t1);
+            Arc(net, t1, p1);
+            Arc(net, t1, p4);
+            Arc(net, p4, t2);
+            Arc(net, t2, p3);
+            Arc(net, p4, t3);
+            Arc(net, t3, p1);
+            Arc(net, t3, p2);
+            lines = Listing(net, (analysis, infoForm, owner) => analysis.MartinezSilvaP(infoForm, null, owner));
+
+            Assert.Equal(new[] { "{1 × p1, 1 × p2, 2 × p3, 2 × p4}" }, lines.Where(line => line.StartsWith("{")));
         }
 
         [Fact]
         public void MartinezSilvaTListsEachTransitionInvariantOnce()
         {
-            string[] lines = Listing((analysis, infoForm, owner) => analysis.MartinezSilvaT(infoForm, null, owner));
+            string[] lines = Listing(CycleNet(), (analysis, infoForm, owner) => analysis.MartinezSilvaT(infoForm, null, owner));
 
             Assert.Equal(new[] { "{t1, t2}" }, lines.Where(line => line.StartsWith("{")));
         }
@@ -266,6 +322,8 @@ namespace AdjacencyAnalysisModule
             Assert.Equal(new short[] { 2, 0 }, matrix.GetRow(2));
             Assert.Equal(new short[] { 4, 0 }, matrix.GetRow(3));
             Assert.Equal(new short[] { 24, 0 }, matrix.GetRow(23));
+            Assert.Throws<ArgumentOutOfRangeException>(() => matrix.OverwriteItem(2, 0, 1));
+            Assert.Throws<ArgumentOutOfRangeException>(() => matrix.OverwriteItem(0, 24, 1));
         }
 
         [Fact]
