@@ -289,9 +289,8 @@ namespace AdjacencyAnalysisModule
         /// </summary>
         public bool CalculateMartinezSilvaP(AnalysisTaskMessenger messenger, out List<HashSet<int>> invariants)
         {
-            List<HashSet<Tuple<int, short>>> calledInvariants;
-            bool resultValue = CalculateMartinezSilvaP(messenger, out invariants, out calledInvariants, false);
-            return resultValue;
+            List<HashSet<Tuple<int, short>>> weightedInvariants;
+            return CalculateMartinezSilvaP(messenger, out invariants, out weightedInvariants, false);
         }
 
         /// <summary>
@@ -362,8 +361,8 @@ namespace AdjacencyAnalysisModule
                                 short[] arowi = amInvariants.GetRow(i);
                                 short[] arowj = amInvariants.GetRow(j);
                                 short[] inarresult = new short[arMatOfWeightedInvariants.Columns];
-                                short[] inarraqi = arMatOfWeightedInvariants.GetRow(i);
-                                short[] inarraqj = arMatOfWeightedInvariants.GetRow(j);
+                                short[] inarrowi = arMatOfWeightedInvariants.GetRow(i);
+                                short[] inarrowj = arMatOfWeightedInvariants.GetRow(j);
 
                                 HashSet<int> invariant = new HashSet<int>();
                                 invariant.UnionWith(invariants[i]);
@@ -376,7 +375,7 @@ namespace AdjacencyAnalysisModule
                                 }
                                 for (int l = 0; l < arMatOfWeightedInvariants.Columns; ++l)
                                 {
-                                    inarresult[l] = (short)(c1 * inarraqi[l] + c2 * inarraqj[l]);
+                                    inarresult[l] = (short)(c1 * inarrowi[l] + c2 * inarrowj[l]);
                                 }
                                 // A combination whose place set is already present in a row that
                                 // stays (zero in column n) is dropped, and so is its weight row,
