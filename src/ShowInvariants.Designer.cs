@@ -40,7 +40,7 @@ namespace AdjacencyAnalysisModule
             this.btnShow.TabIndex = 0;
             this.btnShow.Text = "Show";
             this.btnShow.UseVisualStyleBackColor = true;
-            this.btnShow.Click += new System.EventHandler(this.button1_Click);
+            this.btnShow.Click += new System.EventHandler(this.btnShow_Click);
             // 
             // cbInvariants
             // 

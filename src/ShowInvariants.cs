@@ -28,7 +28,7 @@ namespace AdjacencyAnalysisModule
             customVP.FillColor = Color.Red;
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnShow_Click(object sender, EventArgs e)
         {
             if (currentInv != null)
             {
@@ -55,7 +55,7 @@ namespace AdjacencyAnalysisModule
         private void cbInvariants_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Picking an entry applies it at once, just like pressing Show.
-            button1_Click(new object(), new EventArgs());
+            btnShow_Click(new object(), new EventArgs());
         }
 
         private void ShowInvariants_FormClosing(object sender, FormClosingEventArgs e)
