@@ -99,7 +99,6 @@ namespace AdjacencyAnalysisModule
 			bgw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bgw_RunWorkerCompleted);
 			bgw.ProgressChanged += new ProgressChangedEventHandler(bgw_ProgressChanged);
 			bgw.WorkerReportsProgress = true;
-			bgw.WorkerSupportsCancellation = true;
 			
             // Created on the UI thread before the worker starts. The worker receives it, and it is
             // shown on completion unless the run was cancelled or failed, or Close all closed it.
