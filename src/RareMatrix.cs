@@ -326,8 +326,7 @@ namespace AdjacencyAnalysisModule
         {
             // Only row references are exchanged; no entries are copied.
             SortedList<int, ValueType> tmp = rows[rowID1];
-            SortedList<int, ValueType> tmp2 = rows[rowID2];
-            rows[rowID1] = tmp2;
+            rows[rowID1] = rows[rowID2];
             rows[rowID2] = tmp;
         }
     }
