@@ -32,9 +32,8 @@ namespace AdjacencyAnalysisModule
 
 		void dgvTask_CellContentClick(object sender, DataGridViewCellEventArgs e)
 		{
-			// Column 3 is the Stop link. Its Tag holds the owning AnalysisFunction, set in
-			// StartTask.
-			if (e.ColumnIndex == 3)
+			// The Stop link cell's Tag holds the owning AnalysisFunction, set in StartTask.
+			if (e.ColumnIndex == taskStop.Index)
 			{
 				AnalysisFunction af=dgvTask[e.ColumnIndex, e.RowIndex].Tag as AnalysisFunction;
 				
